@@ -4,6 +4,14 @@ namespace TelreRo.TrainingManager.BLL
 {
     public class TrainingStatus
     {
+        /// <summary>
+        /// Transcript status numbers that the status report filters on.
+        /// </summary>
+        public enum ValidTrainingStatusValues
+        {
+            Enrolled = (int)Transcript.Status.Enrolled
+        };
+
         public static string GetStatus(int retrainingType, int unitType, int unitValue, int requiredVersion
             , int trainedVersion, DateTime trainedDate, DateTime expirationDate, DateTime initialDueDate
             , DateTime exemptDate, int exemptVersion)

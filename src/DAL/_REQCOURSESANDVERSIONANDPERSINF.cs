@@ -1,0 +1,31 @@
+using MyGeneration.dOOdads;
+
+namespace TelreRo.TrainingManager.DAL
+{
+    /// <summary>
+    /// Generated-style data class for the REQCOURSESANDVERSIONANDPERSINF view.
+    /// </summary>
+    public abstract class _REQCOURSESANDVERSIONANDPERSINF : BusinessEntity
+    {
+        public _REQCOURSESANDVERSIONANDPERSINF()
+        {
+            this.QuerySource = "REQCOURSESANDVERSIONANDPERSINF";
+        }
+
+        public int REQCOURSEVERSION
+        {
+            get { return GetColumn<int>("REQCOURSEVERSION"); }
+            set { SetColumn("REQCOURSEVERSION", value); }
+        }
+
+        public class WhereClause : MyGeneration.dOOdads.WhereClause
+        {
+            public WhereParameter PERSONNELID { get { return Parameter("PERSONNELID"); } }
+        }
+
+        public WhereClause Where
+        {
+            get { return WhereOf<WhereClause>(); }
+        }
+    }
+}
