@@ -89,8 +89,8 @@ namespace TelreRo.TrainingManager.BLL
             loadEnrolledTraining();
             
             int counter = 0;
-            // This is the transcript status ID compared as text; rows with it count as untrained.
-            string cancelledStatus = "2";
+            // Transcript.Status.Cancelled, compared as text; rows with it count as untrained.
+            string cancelledStatus = "1";
             // Columns are added before the empty check so that callers can always bind to them.
             addNewColumnsForStatusTracking();
 
@@ -294,10 +294,10 @@ namespace TelreRo.TrainingManager.BLL
                                 //the expiration date for all previous versions is set to null
                                 //- therefore must check to see if version is update
 
-                                if ((maxCompletedVersion != REQCOURSEVERSION) &&
-                                    (exemptVersion != REQCOURSEVERSION))
+                                if ((maxCompletedVersion != reqVersion) &&
+                                    (exemptVersion != reqVersion))
                                 {
-                                    if (maxCompletedVersion > REQCOURSEVERSION)
+                                    if (maxCompletedVersion > reqVersion)
                                     {
                                         maxCompletedVersion =
                                             getEffectiveTrainedVersion(personnelID,
@@ -305,7 +305,7 @@ namespace TelreRo.TrainingManager.BLL
                                                                     reqVersion);
                                     }
 
-                                    if (exemptVersion > REQCOURSEVERSION)
+                                    if (exemptVersion > reqVersion)
                                     {
                                         exemptVersion =
                                             getEffectiveExemptVersion(personnelID,

@@ -43,15 +43,33 @@ namespace TelreRo.TrainingManager.Tests
             return (int)Sql("INSERT INTO \"Personnel\" (\"LastName\", \"Status_ID\", \"HireDate\") VALUES ('Test', 1, @p0) RETURNING \"PersonnelID\"", hireDate);
         }
 
-        /// <summary>
-        /// A course that the person must take.
-        /// </summary>
-        protected static int NewRequiredCourse(int personnelID, int recertification, string initialType, DateTime? initialDueDate = null, int unit = 0, int value = 0)
+        protected static int NewCourse(int recertification, string initialType, DateTime? initialDueDate = null, int unit = 0, int value = 0, int status = 1)
         {
-            int courseID = (int)Sql("INSERT INTO \"Courses\" (\"CourseTitle\", \"CourseNumber\", \"Status_ID\", \"RecertificationRequirement_ID\", \"RecertificationUnit_ID\", \"RecertificationValue\", \"InitialType\", \"InitialDueDate\", \"GracePeriodFromHireDate\") "
-                + "VALUES ('Safety', 'C-1', 1, @p0, @p1, @p2, @p3, @p4, 10) RETURNING \"CourseID\"", recertification, unit, value, initialType, initialDueDate);
+            return (int)Sql("INSERT INTO \"Courses\" (\"CourseTitle\", \"CourseNumber\", \"Status_ID\", \"RecertificationRequirement_ID\", \"RecertificationUnit_ID\", \"RecertificationValue\", \"InitialType\", \"InitialDueDate\", \"GracePeriodFromHireDate\") "
+                + "VALUES ('Safety', 'C-1', @p0, @p1, @p2, @p3, @p4, @p5, 10) RETURNING \"CourseID\"", status, recertification, unit, value, initialType, initialDueDate);
+        }
+
+        /// <summary>
+        /// Makes the course one that the person must take.
+        /// </summary>
+        protected static int Require(int personnelID, int courseID)
+        {
             Sql("INSERT INTO \"RequiredCourses\" (\"Personnel_ID\", \"Course_ID\") VALUES (@p0, @p1)", personnelID, courseID);
             return courseID;
+        }
+
+        protected static CourseVersionHistory NewVersion(int courseID, DateTime effective, bool retraining = true, string documentVersion = null)
+        {
+            CourseVersionHistory version = new CourseVersionHistory();
+            version.AddNew();
+            version.Course_ID = courseID;
+            version.SetDefaultValues(courseID);
+            version.EffectiveDate = effective;
+            version.RetrainingRequired = retraining;
+            if (documentVersion != null)
+                version.DocumentVersion = documentVersion;
+            version.Save();
+            return version;
         }
 
         protected static ClassSessions NewSession(int courseID, int version, DateTime start)

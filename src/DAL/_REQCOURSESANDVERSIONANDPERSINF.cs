@@ -12,12 +12,6 @@ namespace TelreRo.TrainingManager.DAL
             this.QuerySource = "REQCOURSESANDVERSIONANDPERSINF";
         }
 
-        public int REQCOURSEVERSION
-        {
-            get { return GetColumn<int>("REQCOURSEVERSION"); }
-            set { SetColumn("REQCOURSEVERSION", value); }
-        }
-
         public class WhereClause : MyGeneration.dOOdads.WhereClause
         {
             public WhereParameter PERSONNELID { get { return Parameter("PERSONNELID"); } }
