@@ -8,7 +8,7 @@ namespace TelreRo.TrainingManager.BLL.DataUpdates
     /// <summary>
     /// One-off data update that renumbers the sort values of pick lists 3 and 5.
     /// </summary>
-    internal class DataUpdate4
+    public class DataUpdate4
     {
         public DataUpdate4()
         { }
