@@ -200,24 +200,12 @@ namespace MyGeneration.dOOdads
 
         protected object LoadFromSqlScalar(string procedure, ListDictionary parameters)
         {
-            using (FbConnection connection = new FbConnection(ConnectionString))
-            {
-                FbCommand command = procedureCommand("SELECT * FROM ", procedure, parameters);
-                command.Connection = connection;
-                connection.Open();
-                return command.ExecuteScalar();
-            }
+            return execute(procedureCommand("SELECT * FROM ", procedure, parameters), command => command.ExecuteScalar());
         }
 
         protected int LoadFromSqlNoExec(string procedure, ListDictionary parameters)
         {
-            using (FbConnection connection = new FbConnection(ConnectionString))
-            {
-                FbCommand command = procedureCommand("EXECUTE PROCEDURE ", procedure, parameters);
-                command.Connection = connection;
-                connection.Open();
-                return command.ExecuteNonQuery();
-            }
+            return execute(procedureCommand("EXECUTE PROCEDURE ", procedure, parameters), command => command.ExecuteNonQuery());
         }
 
         /// <summary>
@@ -343,6 +331,16 @@ namespace MyGeneration.dOOdads
             }
             command.CommandText = verb + procedure + "(" + string.Join(", ", names) + ")";
             return command;
+        }
+
+        private T execute<T>(FbCommand command, Func<FbCommand, T> run)
+        {
+            using (FbConnection connection = new FbConnection(ConnectionString))
+            {
+                command.Connection = connection;
+                connection.Open();
+                return run(command);
+            }
         }
 
         private bool fill(FbCommand command)
