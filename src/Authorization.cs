@@ -8,6 +8,8 @@ namespace TelreRo.TrainingManager.BLL
     /// </summary>
     public class Authorization
     {
+        private const string accessDeniedMessage = "You do not have the privileges to modify training records.";
+
         /// <summary>
         /// Set by the application after its own sign-in, when the signed-in user may modify
         /// records; nothing grants it by default.
@@ -21,12 +23,12 @@ namespace TelreRo.TrainingManager.BLL
         public static void CheckModifyPriviliges()
         {
             if (!CanModifyRecords)
-                throw new TrainingRecordAccessDeniedException("You do not have the privileges to modify training records.");
+                throw new TrainingRecordAccessDeniedException(accessDeniedMessage);
         }
 
         public static void DisplayAccessDeniedMessage()
         {
-            MessageBoxInformation.Show("You do not have the privileges to modify training records.", "Access denied");
+            MessageBoxInformation.Show(accessDeniedMessage, "Access denied");
         }
     }
 

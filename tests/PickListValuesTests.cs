@@ -14,11 +14,15 @@ namespace TelreRo.TrainingManager.Tests
             return (int)Sql("INSERT INTO \"PickListValues\" (\"PickList_ID\", \"DisplayText\", \"SortValue\") VALUES (@p0, @p1, @p2) RETURNING \"PickListValueID\"", pickList, text, sortValue);
         }
 
+        private static int link(int personnelID, int pickListValueID)
+        {
+            Sql("INSERT INTO \"PersonnelJobFunctions\" (\"Personnel_ID\", \"PickListValue_ID\") VALUES (@p0, @p1)", personnelID, pickListValueID);
+            return pickListValueID;
+        }
+
         private static int jobRole(int personnelID, string text)
         {
-            int role = value(3, text);
-            Sql("INSERT INTO \"PersonnelJobFunctions\" (\"Personnel_ID\", \"PickListValue_ID\") VALUES (@p0, @p1)", personnelID, role);
-            return role;
+            return link(personnelID, value(3, text));
         }
 
         private static object jobRoles(int personnelID)
@@ -46,8 +50,7 @@ namespace TelreRo.TrainingManager.Tests
         {
             int person = NewPerson();
             PickListValues location = new PickListValues();
-            location.LoadByPrimaryKey(value(4, "Hall"));
-            Sql("INSERT INTO \"PersonnelJobFunctions\" (\"Personnel_ID\", \"PickListValue_ID\") VALUES (@p0, @p1)", person, location.PickListValueID);
+            location.LoadByPrimaryKey(link(person, value(4, "Hall")));
             location.DisplayText = "Main hall";
             location.Save();
             Assert.Equal(DBNull.Value, jobRoles(person));
