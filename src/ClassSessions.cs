@@ -343,7 +343,8 @@ namespace TelreRo.TrainingManager.BLL
             obj.EnrolledStudents = GetEnrolledStudentsCount(ClassSessionID);
             // A session locks once any student has completed it.
             obj.Locked = GetCompletedStudentsCount(ClassSessionID) > 0;
-            obj.Save();
+            // Stores only values recounted from the transcripts, so no privilege is checked here.
+            obj.SaveWithoutAuthorizationCheck();
             if (null != EnrolledStudentsCountAndLockStatusUpdated)
             { EnrolledStudentsCountAndLockStatusUpdated(obj.EnrolledStudents, null); }
         }

@@ -39,10 +39,19 @@ namespace TelreRo.TrainingManager.Tests
             Assert.Equal(1, session.EnrolledStudents);
             transcript.LoadByPrimaryKey((int)transcript.DefaultView[0]["TranscriptID"]);
             Assert.Equal(87.5m, transcript.Score);
+            // Without the privilege, the refresh after this save still locks the session.
+            transcript.Score = 77;
+            transcript.Status_ID = (int)Transcript.Status.Completed;
+            Authorization.CanModifyRecords = false;
+            transcript.SaveWithoutAuthorizationCheck();
+            Authorization.CanModifyRecords = true;
+            session.LoadByPrimaryKey(id);
+            Assert.True(session.Locked);
             transcript.MarkAsDeleted();
             transcript.Save();
             session.LoadByPrimaryKey(id);
             Assert.Equal(0, session.EnrolledStudents);
+            Assert.False(session.Locked);
         }
     }
 }
