@@ -276,6 +276,9 @@ namespace TelreRo.TrainingManager.BLL
             // One transcript object is reused for every row, and per-row count updates are off so
             // the session is refreshed once after the loop.
             objTranscript.UpdateEnrolledStudentsCountWhenSaving = false;
+            // Each enrolment takes the session's course; a session already deleted has none.
+            ClassSessions classSession = new ClassSessions();
+            classSession.LoadByPrimaryKey(classSessionID);
 
 			foreach(DataRow dr in studentsDataTable.Rows)
 			{
@@ -294,9 +297,8 @@ namespace TelreRo.TrainingManager.BLL
 					{
 						objTranscript.AddNew();
                         objTranscript.Status_ID = Convert.ToInt32(Transcript.Status.Enrolled);
-						// Every enrolment gets course 1 here, whatever course the session belongs
-						// to.
-						objTranscript.Course_ID = 1; //For the eventuality that we allow classes from multiple courses.
+						if (classSession.RowCount > 0)
+							objTranscript.Course_ID = classSession.Course_ID; //For the eventuality that we allow classes from multiple courses.
 						objTranscript.ClassSession_ID = classSessionID;						
 						objTranscript.Personnel_ID = Convert.ToInt32(dr["PersonnelID"]);
 						objTranscript.Save();

@@ -197,6 +197,10 @@ namespace TelreRo.TrainingManager.BLL
                             break;
                     }
 
+                    // Refreshes exemptDate and exemptVersion for this person and course; the
+                    // blocks below use these values.
+                    setExemptFieldValues(courseID, Convert.ToInt32(currentRow["PERSONNELID"]));
+
                     // Never trained and never exempted: expiration falls back to the initial due
                     // date, or to MinValue when the course is due immediately.
                     if (((maxCompletionDate == DateTime.MinValue) && (exemptDate == DateTime.MinValue)) ||
@@ -223,10 +227,6 @@ namespace TelreRo.TrainingManager.BLL
                         }
                         currentRow["ExpirationDisplayValue"] = "N/A";
                     }
-
-                    // Refreshes exemptDate and exemptVersion for this person and course; the
-                    // blocks below use these values.
-                    setExemptFieldValues(courseID, Convert.ToInt32(currentRow["PERSONNELID"]));
 
                     //expirationDate variable is used by Calculate Status
                     //to set status

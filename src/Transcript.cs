@@ -99,6 +99,10 @@ namespace TelreRo.TrainingManager.BLL
             }
             if (DataRow.RowState == DataRowState.Deleted)
                 OldClassSessionID = Convert.ToInt32(DataRow["ClassSession_ID", DataRowVersion.Original]);
+            // A transcript moved to another session leaves its earlier session to be recounted too.
+            int MovedFromClassSessionID = -1;
+            if (DataRow.RowState == DataRowState.Modified)
+                MovedFromClassSessionID = Convert.ToInt32(DataRow["ClassSession_ID", DataRowVersion.Original]);
 
             // The count refresh runs after the save so the new or removed transcript is counted.
             base.Save();
@@ -109,7 +113,11 @@ namespace TelreRo.TrainingManager.BLL
                 OldClassSessionID = ClassSession_ID;
 
 			if (UpdateEnrolledStudentsCountWhenSaving)
+			{
 				ClassSessions.UpdateEnrolledStudentsCountAndLockStatus(OldClassSessionID);
+				if (MovedFromClassSessionID != OldClassSessionID)
+					ClassSessions.UpdateEnrolledStudentsCountAndLockStatus(MovedFromClassSessionID);
+			}
 		}
 	}
 }

@@ -88,8 +88,10 @@ namespace TelreRo.TrainingManager.Tests
         [Fact]
         public void EnrollStudentsAppliesAddedAndDeletedRowsThenRefreshesTheSessionOnce()
         {
-            int kept = NewPerson(), removed = NewPerson(), added = NewPerson();
-            int id = NewSession(1, 1, DateTime.Today).ClassSessionID;
+            NewCourse(0, "Immediately");
+            // A second course, so that the session's course is never course 1.
+            int kept = NewPerson(), removed = NewPerson(), added = NewPerson(), course = NewCourse(0, "Immediately");
+            int id = NewSession(course, 1, DateTime.Today).ClassSessionID;
             Enroll(id, kept, Transcript.Status.Enrolled);
             Enroll(id, removed, Transcript.Status.Enrolled);
             int refreshed = 0;
@@ -109,6 +111,7 @@ namespace TelreRo.TrainingManager.Tests
             ClassSessions session = new ClassSessions();
             session.LoadByPrimaryKey(id);
             Assert.Equal(2, session.EnrolledStudents);
+            Assert.Equal(course, Sql("SELECT \"Course_ID\" FROM \"Transcript\" WHERE \"Personnel_ID\" = @p0", added));
         }
 
         [Fact]

@@ -47,9 +47,16 @@ namespace TelreRo.TrainingManager.Tests
             Authorization.CanModifyRecords = true;
             session.LoadByPrimaryKey(id);
             Assert.True(session.Locked);
-            transcript.MarkAsDeleted();
+            // Moving the transcript recounts the session it leaves as well.
+            int other = NewSession(1, 1, DateTime.Today).ClassSessionID;
+            transcript.ClassSession_ID = other;
             transcript.Save();
             session.LoadByPrimaryKey(id);
+            Assert.Equal(0, session.EnrolledStudents);
+            Assert.False(session.Locked);
+            transcript.MarkAsDeleted();
+            transcript.Save();
+            session.LoadByPrimaryKey(other);
             Assert.Equal(0, session.EnrolledStudents);
             Assert.False(session.Locked);
         }
