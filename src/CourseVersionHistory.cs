@@ -76,17 +76,17 @@ namespace TelreRo.TrainingManager.BLL
 
                     return true;
                 }
-                return base.RetrainingRequired == (short)1;
+                return base.RetrainingRequired == 1;
             }
             set
             {
                 if (value)
                 {
-                    base.RetrainingRequired = (short)1;
+                    base.RetrainingRequired = 1;
                 }
                 else
                 {
-                    base.RetrainingRequired = (short)0;
+                    base.RetrainingRequired = 0;
                 }
             }
         }

@@ -32,17 +32,17 @@ namespace TelreRo.TrainingManager.BLL
         {
             get
             {
-                return base.IsPicture == (short) 1;
+                return base.IsPicture == 1;
             }
             set
             {
                 if (value)
                 {
-                    base.IsPicture = (short)1;
+                    base.IsPicture = 1;
                 }
                 else
                 {
-                    base.IsPicture = (short)0;
+                    base.IsPicture = 0;
                 }
             }
         }

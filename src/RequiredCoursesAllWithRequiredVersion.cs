@@ -89,8 +89,8 @@ namespace TelreRo.TrainingManager.BLL
             loadEnrolledTraining();
             
             int counter = 0;
-            // Transcript.Status.Cancelled, compared as text; rows with it count as untrained.
-            string cancelledStatus = "1";
+            // Compared as text; rows with this status count as untrained.
+            string cancelledStatus = ((int)Transcript.Status.Cancelled).ToString();
             // Columns are added before the empty check so that callers can always bind to them.
             addNewColumnsForStatusTracking();
 
